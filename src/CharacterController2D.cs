@@ -41,6 +41,11 @@ public class CharacterController2D : MonoBehaviour
             }
         }
     }
+    public bool IsGrounded()
+    {
+        return m_Grounded;
+    }
+
     public void Move(float move, bool crouch, bool jump, bool vertical)
     {
         // The climbing path sets the target x velocity to zero and skips the crouch, flip and jump

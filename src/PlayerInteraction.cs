@@ -153,6 +153,10 @@ public class PlayerInteraction : MonoBehaviour
             buttonSpriteRenderer.sprite = b.attributeSprites[(int)b.bottleType];
             interactable = b;
         }
+        if (other.CompareTag("Ladder"))
+        {
+            canClimb = true;
+        }
         if (other.CompareTag("Kitchen"))
         {
             interactable = other.GetComponent<TrayScript>();
@@ -194,6 +198,11 @@ public class PlayerInteraction : MonoBehaviour
             canGrabMeal = false;
             activeTray = null;
             interactable = null;
+        }
+        if (other.CompareTag("Ladder"))
+        {
+            canClimb = false;
+            isClimbing = false;
         }
         if (other.CompareTag("Trash"))
         {

@@ -34,6 +34,11 @@ public class TrayScript : Interactable
         return null;
     }
 
+    public override int Interact()
+    {
+        return 0;
+    }
+
     public override int Interact(GameObject mealHolder)
     {
         MealHolderScript _mealHolder = mealHolder.GetComponent<MealHolderScript>();

@@ -1,0 +1,1 @@
+public enum AttributeNames { spicy, vegan, gluten }

@@ -1,0 +1,1 @@
+public enum CoinColor { blue, yellow, pink, green, orange, brown, darkGreen, grey }

@@ -1,0 +1,1 @@
+public enum LevelNames { Tutorial, Ladders, Springs, Caves, Chasm, Cliff, end }

@@ -1,0 +1,1 @@
+public enum PowerUps { IncreasedMovementSpeed, DoubleJump, Dash, end }

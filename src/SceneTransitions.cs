@@ -1,0 +1,1 @@
+public enum SceneTransitions { crossfade, circlewipe, end }
