@@ -167,7 +167,7 @@ namespace UnityEngine
             {
                 foreach (Transform child in g.transform) DestroyNow(child.gameObject);
                 foreach (Component c in g.components.ToList()) DestroyNow(c);
-                g.transform.SetParent(null);
+                g.transform.Relink(null);
                 objects.Remove(g);
             }
             else if (obj is Component c)
@@ -204,7 +204,7 @@ namespace UnityEngine
             if (!from.activeSelf) to.SetActive(false);
             map[from] = to;
             map[from.transform] = to.transform;
-            to.transform.SetParent(parent);
+            to.transform.Relink(parent);
             to.transform.localPosition = from.transform.localPosition;
             to.transform.localScale = from.transform.localScale;
             to.transform.localRotation = from.transform.localRotation;

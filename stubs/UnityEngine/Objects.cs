@@ -141,15 +141,17 @@ namespace UnityEngine
         public Transform parent
         {
             get => parentTransform;
-            set
-            {
-                Vector3 world = position;
-                SetParent(value);
-                position = world;
-            }
+            set => SetParent(value, true);
         }
 
-        internal void SetParent(Transform value)
+        public void SetParent(Transform value, bool worldPositionStays)
+        {
+            Vector3 world = position;
+            Relink(value);
+            if (worldPositionStays) position = world;
+        }
+
+        internal void Relink(Transform value)
         {
             parentTransform?.children.Remove(this);
             parentTransform = value;
