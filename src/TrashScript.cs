@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Throws away the first held meal and counts it so its cost can be charged.
+/// Throws away the last held meal, taking it off the holder's stack, and counts it so its cost
+/// can be charged.
 /// </summary>
 public class TrashScript : Interactable
 {
@@ -19,7 +20,7 @@ public class TrashScript : Interactable
     {
         if (mealHolder.transform.childCount > 0)
         {
-            TrashMeal(mealHolder.transform.GetChild(0).gameObject);
+            TrashMeal(mealHolder.GetComponent<MealHolderScript>().Pop());
         }
         else
         {

@@ -53,8 +53,9 @@ public class TrayScript : Interactable
             GameObject meal = Instantiate(attachedMeal, new Vector3(0, 0, 0), Quaternion.identity);
             meal.GetComponent<MealScript>().spawnSpot = mealHolder.transform.position + prefabOffset;
             meal.transform.parent = mealHolder.transform;
-            // Pushed after the offset is computed so Size counts only meals already held.
-            _mealHolder.Push(attachedMeal);
+            // The held instance is pushed, after the offset is computed so Size counts only meals
+            // already held.
+            _mealHolder.Push(meal);
         }
         else { Debug.Log("no meal to grab"); }
         return 0;

@@ -38,7 +38,7 @@ namespace UnityEngine
         /// <summary>Forgets every object, key, timer and request, as at the program's start.</summary>
         public static void Reset()
         {
-            foreach (GameObject g in objects) g.destroyed = true;
+            foreach (GameObject g in objects) { g.destroyed = true; g.components.ForEach(c => c.destroyed = true); }
             objects.Clear(); coroutines.Clear(); destroyQueue.Clear(); held.Clear(); down.Clear();
             releaseAfterFrame.Clear(); errors.Clear();
             pendingScene = null; quitRequested = false;
