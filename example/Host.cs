@@ -103,7 +103,11 @@ public class Host
         string line = new string(' ', depth * 2) + g.name + " @" + (Vector2)g.transform.position;
         if (g.GetComponent<Text>() is Text text && text) line += $" \"{text.text}\"";
         if (g.GetComponent<Image>() is Image image && image)
-            line += $" image={image.sprite?.name ?? "none"} fill={image.fillAmount:0.00} color={image.color}";
+        {
+            line += $" image={image.sprite?.name ?? "none"}";
+            if (image.fillAmount != 1) line += $" fill={image.fillAmount:0.00}";
+            if (image.color.ToString() != Color.white.ToString()) line += $" color={image.color}";
+        }
         if (g.GetComponent<SpriteRenderer>() is SpriteRenderer sr && sr) line += $" sprite={sr.sprite?.name ?? "none"}";
         if (g.GetComponent<Camera>() is Camera cam && cam) line += $" background={cam.backgroundColor}";
         if (g.GetComponent<Button>() != null) line += " [button]";
