@@ -67,6 +67,7 @@ public class Host
                 GameObject target = Resolve(arg);
                 Button button = target?.GetComponent<Button>();
                 if (button == null || !target.activeInHierarchy || !button.enabled) { Console.WriteLine($"no button at {arg}"); return true; }
+                if (Covered(target.transform)) { Console.WriteLine($"{arg} is covered"); return true; }
                 button.onClick.Invoke();
                 break;
             case "show":
@@ -95,6 +96,14 @@ public class Host
             else found = t.Cast<Transform>().Select(c => c.gameObject).OrderBy(c => !c.activeInHierarchy).FirstOrDefault(c => c.name == step);
         }
         return found;
+    }
+
+    /// <summary>An active later sibling of t, or of an ancestor, that carries an Image is drawn over t and takes its click.</summary>
+    static bool Covered(Transform t)
+    {
+        for (; t.parent != null; t = t.parent)
+            if (t.parent.Cast<Transform>().SkipWhile(c => c != t).Skip(1).Any(c => c.gameObject.activeSelf && c.GetComponent<Image>() != null)) return true;
+        return false;
     }
 
     static void Show(GameObject g, int depth)

@@ -87,7 +87,7 @@ public static partial class Scenes
         c.levelText = Label("Name", card.transform);
         c.stats = Scoreboard("Stats", card.transform);
         c.selectButton = Wire(Ui("Select", card.transform), c, "Select").gameObject;
-        c.lockedOut = Ui("Locked", card.transform);
+        c.lockedOut = Picture("Locked", card.transform, "locked").gameObject;
         Wire(Ui("Unlock", c.lockedOut.transform), c, "Unlock");
         Price(c.lockedOut.transform);
         return Engine.MakeAsset(card);
@@ -107,7 +107,7 @@ public static partial class Scenes
         Image toggle = Picture("OnOff", Ui("Toggle", t).transform);
         Label("State", toggle.transform);
         Wire(toggle.gameObject, c, "Select");
-        Transform locked = Ui("Locked", t).transform;
+        Transform locked = Picture("Locked", t, "locked").transform;
         Wire(Ui("Unlock", locked), c, "Unlock");
         Price(locked);
         return Engine.MakeAsset(card);

@@ -65,6 +65,7 @@ public class PlayerData : ScriptableObject
         {
             data.unlocked = false;
         }
+        TurnOffPowerUps();
         money = 0;
     }
     public void BuildGameData()

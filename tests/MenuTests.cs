@@ -81,6 +81,7 @@ public class MenuTests
         s.Data.levels[1].bestReview = 3;
         s.Data.levels[1].bestTips = 55;
         s.Data.items[2].unlocked = true;
+        s.Data.items[2].active = true;
 
         s.Run("click Erase", "click No");
         Assert.Equal("MainPanel", Open());
@@ -93,7 +94,7 @@ public class MenuTests
         Assert.Equal("MainPanel", Open());
         Assert.Equal(0, s.Data.money);
         Assert.All(s.Data.levels, l => Assert.False(l.unlocked || l.bestReview != 0 || l.bestTips != 0));
-        Assert.All(s.Data.items, i => Assert.False(i.unlocked));
+        Assert.All(s.Data.items, i => Assert.False(i.unlocked || i.active));
     }
 
     [Fact]
@@ -189,12 +190,14 @@ public class MenuTests
         Assert.Equal("OFF", Text("StoreCards/1/Toggle/OnOff/State"));
         Assert.Contains("Locked", Open("StoreCards/1"));
 
-        s.Run("click StoreCards/1/Locked/Unlock");
+        string o = s.Run("click StoreCards/1/Locked/Unlock", "click StoreCards/1/Toggle/OnOff");
         Assert.Equal(100, s.Data.money);
         Assert.False(s.Data.items[1].unlocked);
+        Assert.Contains("StoreCards/1/Toggle/OnOff is covered", o); // the Locked overlay takes the click
+        Assert.Equal(PowerUps.end, s.Data.GetActivePowerUp().name);
 
         s.Data.money = 600;
-        string o = s.Run("click StoreCards/1/Locked/Unlock", "click StoreCards/2/Locked/Unlock");
+        o = s.Run("click StoreCards/1/Locked/Unlock", "click StoreCards/2/Locked/Unlock");
         Assert.Contains("[audio] play cashRegisterPurchase", o);
         Assert.Equal(100, s.Data.money);
         Assert.DoesNotContain("Locked", Open("StoreCards/1"));
