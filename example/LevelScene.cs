@@ -49,6 +49,7 @@ public static partial class Scenes
 
         Tray("Tray Plain", -6, Meal("Meal Plain", false, false, false));
         Tray("Tray Spicy", -4, Meal("Meal Spicy", true, false, false));
+        Tray("Tray Vegan", -2, Meal("Meal Vegan", false, true, false));
         game.trashes = new List<TrashScript> { Box(Obj("Trash", null, -8, 0.5f), "Trash").AddComponent<TrashScript>() };
         game.bottles = new List<BottleContoller>();
         for (int i = 0; i < 3; i++)

@@ -88,7 +88,7 @@ public class PlayerInteraction : MonoBehaviour
                 if (interactable.gameObject.CompareTag("Kitchen"))
                 {
                     //pick up item
-                    if (mealTray.Size() > maxMealsHeld)
+                    if (mealTray.Size() >= maxMealsHeld)
                     {
                         Debug.Log("Cannot add any more meals");
                         return;

@@ -150,15 +150,15 @@ public class LevelTests : System.IDisposable
     public void TrayHandsOutMealsUntilEmptyAndTheHolderRefusesMoreThanItCanHold()
     {
         var s = Play(LevelNames.Tutorial);
-        string o = s.Run("wait 1", "enter Tray Plain", "press V", "press V", "press V", "show Tray Plain");
+        string o = s.Run("wait 1", "enter Tray Plain", "press V", "press V", "press V", "press V", "show Tray Plain");
+        Assert.Contains("Cannot add any more meals", o);
         Assert.Equal(1, Session.Get<TrayScript>("Tray Plain").mealCount);
         Assert.Contains("Meal Plain(Clone)", o);
-        o = s.Run("press V", "wait 0.1", "show Tray Plain");
+        Assert.Equal(3, Session.Find("Meal Holder").transform.childCount);
+        Assert.Equal(3f, At("Meal Holder/2").y - At("Meal Holder/0").y, 3);
+        o = s.Run("exit Tray Plain", "enter Trash", "press V", "exit Trash", "enter Tray Plain", "press V", "wait 0.1", "show Tray Plain");
         Assert.DoesNotContain("Meal Plain(Clone)", o);
-        Assert.Equal(4, Session.Find("Meal Holder").transform.childCount);
-        Assert.Equal(4.5f, At("Meal Holder/3").y - At("Meal Holder/0").y, 3);
-        Assert.Contains("Cannot add any more meals", s.Run("exit Tray Plain", "enter Tray Spicy", "press V"));
-        Assert.Equal(4, Session.Get<TrayScript>("Tray Spicy").mealCount);
+        Assert.Equal(0, Session.Get<TrayScript>("Tray Plain").mealCount);
     }
 
     [Fact]
