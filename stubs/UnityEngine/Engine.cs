@@ -15,7 +15,6 @@ namespace UnityEngine
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<(Object obj, float time)> destroyQueue = new List<(Object, float)>();
-        static int serial;
         static bool building;
         internal static string pendingScene;
         internal static Scene activeScene;
@@ -32,8 +31,6 @@ namespace UnityEngine
         public static readonly List<Exception> errors = new List<Exception>();
         /// <summary>Runs after the coroutines of each frame; the tween library hooks in here.</summary>
         public static event Action tweens;
-
-        internal static int NextSerial() => serial++;
 
         /// <summary>Forgets every object, key, timer and request, as at the program's start.</summary>
         public static void Reset()

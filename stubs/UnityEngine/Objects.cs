@@ -64,7 +64,6 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool asset;
-        internal readonly int serial = Engine.NextSerial();
         public string tag = "Untagged";
         public int layer;
         public bool activeSelf { get; private set; } = true;
