@@ -119,6 +119,11 @@ public class BottleContoller : Interactable
 
     public override int Interact(GameObject mealHolder)
     {
+        // An empty bottle adds nothing.
+        if (currentVolume <= 0)
+        {
+            return 0;
+        }
         // A unit is used even when no meal is held.
         UseBottle(1);
         int lastMealIndex = mealHolder.transform.childCount - 1;

@@ -190,15 +190,12 @@ public class GameController : MonoBehaviour
                     
                     if(openTables.Count > 0)
                     {
-                        // Random.Range(0f, 100f) can return 100, which would give rand ==
-                        // openTables.Count and index past the list; with two open tables, 99.9
-                        // gives index 1 but 100 gives 2.
-                        int rand = Mathf.FloorToInt((Random.Range(0f, 100f)/100.0f)*openTables.Count);
+                        // The int Range excludes its maximum, so rand stays below openTables.Count.
+                        int rand = Random.Range(0, openTables.Count);
                         Customer c = queuedCustomers[0];
                         queuedCustomers.RemoveAt(0);
                         // Refilling before reading queuedCustomers[0] keeps the queue non-empty
-                        // for the next wait delay, but only when 0.25 * totalCustomers is at least
-                        // 1; with totalCustomers below 4 nothing is added and the queue empties.
+                        // for the next wait delay; at least one customer is added each time.
                         LoadInitialCustomerQueue();
                         audioHandler.PlayEffect("arrive");
                         tables[openTables[rand]].SetCustomer(c);
@@ -446,8 +443,11 @@ public class GameController : MonoBehaviour
             }
         }
 
-        // With no reviews count is 0 and the float division yields NaN, which then reaches the
-        // scoreboard and bestReview comparison.
+        // With no reviews the average is 0 rather than 0/0.
+        if(count == 0)
+        {
+            return 0;
+        }
         return (avg/count);
     }
 
@@ -475,7 +475,7 @@ public class GameController : MonoBehaviour
     private void LoadInitialCustomerQueue()
     {
         // initalize the customer queue with orders based on level
-        int count = Mathf.FloorToInt(0.25f*totalCustomers);
+        int count = Mathf.FloorToInt(Mathf.Max(1f, 0.25f*totalCustomers));
         for(int i = 0; i < count; i++)
         {
             Customer c = GetRandomCustomer();
@@ -538,7 +538,7 @@ public class GameController : MonoBehaviour
 
 
             orderDb.Add(count.GetNext(), new Order(count.GetNext(), "sVg", 1, "012346"));
-            orderDb.Add(count.GetNext(), new Order(count.GetNext(), "sV!g", 1, "0123457"));
+            orderDb.Add(count.GetNext(), new Order(count.GetNext(), "sV!g", 1, "012357"));
             orderDb.Add(count.GetNext(), new Order(count.GetNext(), "!sVg", 1, "024567"));
             orderDb.Add(count.GetNext(), new Order(count.GetNext(), "!sV!g", 1, "134567"));
 
@@ -559,14 +559,14 @@ public class GameController : MonoBehaviour
 
             orderDb.Add(count.GetNext(), new Order(count.GetNext(), "sXg", 1, "1346"));
             orderDb.Add(count.GetNext(), new Order(count.GetNext(), "sX!g", 1, "0257"));
-            orderDb.Add(count.GetNext(), new Order(count.GetNext(), "!sXg", 1, "1346"));
-            orderDb.Add(count.GetNext(), new Order(count.GetNext(), "!sX!g", 1, "0257"));
+            orderDb.Add(count.GetNext(), new Order(count.GetNext(), "!sXg", 1, "0257"));
+            orderDb.Add(count.GetNext(), new Order(count.GetNext(), "!sX!g", 1, "1346"));
 
 
             orderDb.Add(count.GetNext(), new Order(count.GetNext(), "vXg", 1, "1256"));
             orderDb.Add(count.GetNext(), new Order(count.GetNext(), "vX!g", 1, "0347"));
-            orderDb.Add(count.GetNext(), new Order(count.GetNext(), "!vXg", 1, "1256"));
-            orderDb.Add(count.GetNext(), new Order(count.GetNext(), "!vX!g", 1, "0347"));
+            orderDb.Add(count.GetNext(), new Order(count.GetNext(), "!vXg", 1, "0347"));
+            orderDb.Add(count.GetNext(), new Order(count.GetNext(), "!vX!g", 1, "1256"));
             
         }
 

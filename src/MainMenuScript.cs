@@ -266,9 +266,9 @@ public class MainMenuScript : MonoBehaviour
             card.GetComponent<LevelCardScript>().SetCard(level, this);
 
 
-            // The first row wraps one and a half cards earlier than the others, leaving space at
-            // the top right of the first row.
-            if (countWidth * cardWidth > width || (countWidth * cardWidth > width - cardWidth * 1.5f && (countHeight == 0)))
+            // A card wraps when its right edge would pass the width; the first row wraps half a
+            // card earlier, leaving space at the top right of the first row.
+            if ((countWidth + 1) * cardWidth > width || (countWidth * cardWidth > width - cardWidth * 1.5f && (countHeight == 0)))
             {
                 countHeight += 1;
                 countWidth = 0;

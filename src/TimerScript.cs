@@ -162,7 +162,7 @@ public class TimerScript : MonoBehaviour
         {
             min = Mathf.FloorToInt(runTime);
             sec = Mathf.FloorToInt(100 * (runTime - min));
-            timeText.text = min.ToString() + ":" + sec.ToString();
+            timeText.text = min.ToString() + ":" + sec.ToString("00");
             return;
         }
     }

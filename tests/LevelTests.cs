@@ -179,6 +179,11 @@ public class LevelTests : System.IDisposable
         s.Run("wait 0.5");
         Assert.NotEqual(icon, At("Meal Holder/1/Vegan Icon"));
         Assert.Contains("sprite=veganLevel4", s.Run("show Bottle Vegan/Volume"));
+
+        // Four more presses empty it; an empty bottle adds nothing to the next meal.
+        s.Run("enter Vegan Button", "press V", "press V", "press V", "press V", "exit Vegan Button",
+            "enter Tray Plain", "press V", "exit Tray Plain", "enter Vegan Button", "press V", "wait 0.1");
+        Assert.False(Session.Get<MealScript>("Meal Holder/2").modified);
     }
 
     [Fact]
@@ -277,6 +282,12 @@ public class LevelTests : System.IDisposable
             "enter Table 1", "press V", "press V");
         Assert.Contains("play customerHappy", o);
         Assert.Equal(new[] { 4.5f }, Session.Get<TableScript>("Table 1").GetReviewList());
+
+        // With seed 7 the first Ladders customer orders `sV!g`: a vegan meal with gluten is neither spicy nor without gluten.
+        s = Play(LevelNames.Ladders, 7);
+        s.Run("wait 5.1", "enter Tray Vegan", "press V", "exit Tray Vegan", "enter Gluten Button", "press V", "exit Gluten Button");
+        string table = new[] { "Table 1", "Table 2", "Table 3" }.First(t => !Session.Get<TableScript>(t).GetTableOpen());
+        Assert.Contains("play customerUnHappy", s.Run($"enter {table}", "press V", "press V"));
     }
 
     [Fact]
