@@ -32,6 +32,7 @@ public class LevelTests : System.IDisposable
     static Vector3 At(string path) => Session.Find(path).transform.position;
     static int Count(string text, string part) => text.Split(part).Length - 1;
     static string Secs(float t) => "wait " + t.ToString(CultureInfo.InvariantCulture);
+    static string Seated() => new[] { "Table 1", "Table 2", "Table 3" }.First(t => !Session.Get<TableScript>(t).GetTableOpen());
 
     [Fact]
     public void LevelStartsWithItsOrdersTimersClockPlayerColourPowerUpAndSong()
@@ -209,7 +210,7 @@ public class LevelTests : System.IDisposable
         // The next customer orders `v`: a plain meal does not satisfy it, and serving it ends a game of two customers.
         s.Run("exit Table 1", "wait 7.5", "enter Tray Plain", "press V", "exit Tray Plain");
         Session.Get<GameController>("Game Controller").totalCustomers = 2;
-        string table = new[] { "Table 1", "Table 2", "Table 3" }.First(t => !Session.Get<TableScript>(t).GetTableOpen());
+        string table = Seated();
         o = s.Run($"enter {table}", "press V", "press V", "wait 0.1", "show Scoreboard");
         Assert.Contains("play customerUnHappy", o);
         Assert.Contains("[particles] Bad Wave", o);
@@ -286,7 +287,7 @@ public class LevelTests : System.IDisposable
         // With seed 7 the first Ladders customer orders `sV!g`: a vegan meal with gluten is neither spicy nor without gluten.
         s = Play(LevelNames.Ladders, 7);
         s.Run("wait 5.1", "enter Tray Vegan", "press V", "exit Tray Vegan", "enter Gluten Button", "press V", "exit Gluten Button");
-        string table = new[] { "Table 1", "Table 2", "Table 3" }.First(t => !Session.Get<TableScript>(t).GetTableOpen());
+        string table = Seated();
         Assert.Contains("play customerUnHappy", s.Run($"enter {table}", "press V", "press V"));
     }
 
