@@ -25,14 +25,14 @@ public class CoinSpawner : MonoBehaviour
     {
         // Each index i in the counts is both a CoinColor and a coinPrefabs index, so coinPrefabs
         // needs eight entries in CoinColor order.
-        List<int> gassackAmounts = MakeChange(value);
+        List<int> coinAmounts = MakeChange(value);
 
         coinSpawnParticles.gameObject.transform.position = spawnLocation;
 
-        // Create gassacks
-        for (int i = 0; i < gassackAmounts.Count; i++)
+        // Create coins
+        for (int i = 0; i < coinAmounts.Count; i++)
         {
-            for (int j = 0; j < gassackAmounts[i]; j++)
+            for (int j = 0; j < coinAmounts[i]; j++)
             {
                 coinSpawnParticles.Play();
                 Rigidbody2D newCoin = Instantiate(coinPrefabs[i], spawnLocation, Quaternion.identity).GetComponent<Rigidbody2D>();
@@ -56,18 +56,18 @@ public class CoinSpawner : MonoBehaviour
     public List<int> MakeChange(float value)
     {
         var change = value;
-        List<int> gassackAmount = new List<int>();
+        List<int> coinAmounts = new List<int>();
 
-        // Iterate gassack values
+        // Iterate coin values
         for (int i = 0; i < 8; i++)
         {
-            gassackAmount.Add(0);
-            float gassackValue = GetCoinValue((CoinColor)i);
+            coinAmounts.Add(0);
+            float coinValue = GetCoinValue((CoinColor)i);
             int counter = 0;
-            while (change >= gassackValue)
+            while (change >= coinValue)
             {
-                change -= gassackValue;
-                gassackAmount[i] += 1;
+                change -= coinValue;
+                coinAmounts[i] += 1;
                 
                 counter++;
                 // Each denomination is capped at 1000 coins, and any excess falls through to
@@ -79,7 +79,7 @@ public class CoinSpawner : MonoBehaviour
             }
         }
 
-        return gassackAmount;
+        return coinAmounts;
     }
 
     public float GetCoinValue(CoinColor color)
