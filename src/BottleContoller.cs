@@ -53,9 +53,9 @@ public class BottleContoller : Interactable
     /// </summary>
     public void UpdateBottle()
     {
-        float ratio = (float)((float)currentVolume / (float)maxVolume);
+        float ratio = (float)currentVolume / maxVolume;
 
-        int spriteVolume = (int)(Mathf.Round(FULL_SPRITE_AMOUNT * (float)ratio));
+        int spriteVolume = (int)Mathf.Round(FULL_SPRITE_AMOUNT * ratio);
 
         float newYPos = spriteVolume * SLOPE - B_VALUE;
 

@@ -26,7 +26,7 @@ public class FloatBehaviour : MonoBehaviour
             // Bobs within ±floatStrength of originalY, with a period of 2π seconds shifted by
             // timeOffset.
             transform.position = new Vector3(transform.position.x,
-            originalY + ((float)Mathf.Sin(Time.time + timeOffset) * floatStrength), transform.position.z);
+            originalY + (Mathf.Sin(Time.time + timeOffset) * floatStrength), transform.position.z);
         }
 
 

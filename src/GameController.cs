@@ -288,7 +288,7 @@ public class GameController : MonoBehaviour
         player.transform.GetChild(1).GetChild(0).gameObject.SetActive(false);
         // The body child is reset to the parent's origin first so that moving the parent places
         // the visible player exactly at spawn.
-        player.transform.GetChild(1).transform.localPosition = Vector3.zero;
+        player.transform.GetChild(1).localPosition = Vector3.zero;
         player.transform.position = spawnLocation.position;
         yield return new WaitForSeconds(spawnTime);
         player.transform.GetChild(1).GetChild(0).gameObject.SetActive(true);
@@ -453,9 +453,8 @@ public class GameController : MonoBehaviour
 
     private float CalculateEarnings()
     {// For the tips minus the food waster at the troash and the bottle fills
-        float earnings = 0;
         // the running tips for the players
-        earnings = playerData.runningTips;
+        float earnings = playerData.runningTips;
         // Tips are consumed here; a second call would return only the negative costs.
         playerData.runningTips = 0;
         // iterate thorugh trash and subtract the number of things at each trash

@@ -55,7 +55,7 @@ public class MainMenuScript : MonoBehaviour
 
         // The saved returnToMenu string picks which menu opens first, so returning from a level
         // can land on a submenu.
-        Navigate((playerData.returnToMenu));
+        Navigate(playerData.returnToMenu);
 
 
         // Reset after navigating so a later launch opens the main menu unless something sets it

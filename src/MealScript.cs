@@ -60,7 +60,7 @@ public class MealScript : MonoBehaviour
     {
         for (int i = 0; i < attributesGOs.Count; i++)
         {
-            attributesGOs[i].transform.RotateAround(this.gameObject.transform.position, Vector3.back, rotateSpeed * Time.deltaTime);
+            attributesGOs[i].transform.RotateAround(transform.position, Vector3.back, rotateSpeed * Time.deltaTime);
             // Matching the meal's rotation stops orbiting icons from turning as they circle.
             attributesGOs[i].transform.localRotation = transform.localRotation;
         }

@@ -93,7 +93,7 @@ public class OrderDisplayScript : MonoBehaviour
                 {
                     //IF IM AN OUTER PART
                     float sizeFloat = (size+1.0f)/2.0f;
-                    Transform image = background.transform.GetChild(i).transform;
+                    Transform image = background.transform.GetChild(i);
                     Vector3 newPos = new Vector3(-sizeFloat, image.localPosition.y, image.localPosition.z);
                     background.transform.GetChild(i).localPosition = newPos;
                 }
@@ -102,7 +102,7 @@ public class OrderDisplayScript : MonoBehaviour
                     // Caps sit half a unit past the outer glyphs. For size 4, (4+1)/2 = 2.5, just
                     // outside the glyph at 1.5 whose edge is at 2.
                     float sizeFloat = (size+1.0f)/2.0f;
-                    Transform image = background.transform.GetChild(i).transform;
+                    Transform image = background.transform.GetChild(i);
                     Vector3 newPos = new Vector3(sizeFloat, image.localPosition.y, image.localPosition.z);
                     background.transform.GetChild(i).localPosition = newPos;
                 }

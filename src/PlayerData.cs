@@ -84,7 +84,7 @@ public class PlayerData : ScriptableObject
         for(int i = 0; i < numOfItems; i++)
         {
             // One item per PowerUps value from 0 to 2, so list index equals enum value.
-            items.Add(new StoreItemData((PowerUps)(0 + i), 250, false));
+            items.Add(new StoreItemData((PowerUps)i, 250, false));
         }
     }
 
@@ -95,7 +95,7 @@ public class PlayerData : ScriptableObject
         for(int i = 0; i < numOfLevels; i++)
         {
             // List index equals the LevelNames value, which GetThisLevel relies on.
-            levels.Add(new LevelData((LevelNames)(0 + i), false, i*250, i, 0, 0));
+            levels.Add(new LevelData((LevelNames)i, false, i*250, i, 0, 0));
         }
         money = 0;
     }

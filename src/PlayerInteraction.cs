@@ -167,8 +167,7 @@ public class PlayerInteraction : MonoBehaviour
         }
         if (other.CompareTag("Table"))
         {
-            TableScript table = other.transform.GetComponent<TableScript>();
-            interactable = table;
+            interactable = other.GetComponent<TableScript>();
         }
         if (other.gameObject.CompareTag("Coin"))
         {

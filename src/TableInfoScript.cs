@@ -6,7 +6,7 @@ public class TableInfoScript : MonoBehaviour
 {
     TimerScript timer;
     public List<Sprite> actionSprites;
-    UnityEngine.UI.Image actionImage;
+    Image actionImage;
     public Sprite blankImage;
 
     private void Awake()
