@@ -38,7 +38,7 @@ public class GameUiController : MonoBehaviour
         {
             // Table ids passed in from tables index this list directly, so its order must match
             // the table order.
-            ToggleTimerVisable(i, false);
+            ToggleTimerVisible(i, false);
             SetAction(i, "");
             
         }
@@ -71,7 +71,7 @@ public class GameUiController : MonoBehaviour
         tableInfos[tableId].RestartAndRun(runTime);
     }
 
-    public void ToggleTimerVisable(int tableId, bool alive)
+    public void ToggleTimerVisible(int tableId, bool alive)
     {
         tableInfos[tableId].gameObject.SetActive(alive);
     }

@@ -75,14 +75,14 @@ public class LevelLoaderScript : MonoBehaviour
     /// A negative value leaves the current time unchanged, which is how the default -1 in
     /// LoadSceneLevel works.
     /// </summary>
-    public void SetTransitionTime(float trainsitionTime)
+    public void SetTransitionTime(float transitionTime)
     {
-        if(trainsitionTime < 0)
+        if(transitionTime < 0)
         {
             Debug.Log("No Change to Transition Time");
             return;
         }
-        transitionTime = trainsitionTime;
+        this.transitionTime = transitionTime;
     }
 
 

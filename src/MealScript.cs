@@ -91,10 +91,10 @@ public class MealScript : MonoBehaviour
         else if (attributesGOs.Count == 3)
         {
             // Three icons are spaced 120 degrees apart at radius 1.25.
-            float numberSquareThree = Mathf.Sqrt(3) / 2;
+            float halfRootThree = Mathf.Sqrt(3) / 2;
             attributesGOs[0].transform.localPosition = new Vector3(1f, 0f, 0) * setDistanceFromCenter;
-            attributesGOs[1].transform.localPosition = new Vector3(-.5f, numberSquareThree, 0) * setDistanceFromCenter;
-            attributesGOs[2].transform.localPosition = new Vector3(-.5f, -numberSquareThree, 0) * setDistanceFromCenter;
+            attributesGOs[1].transform.localPosition = new Vector3(-.5f, halfRootThree, 0) * setDistanceFromCenter;
+            attributesGOs[2].transform.localPosition = new Vector3(-.5f, -halfRootThree, 0) * setDistanceFromCenter;
         }
     }
 

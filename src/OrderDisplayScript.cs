@@ -16,7 +16,7 @@ public class OrderDisplayScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        InitilaizeDictionary();
+        InitializeDictionary();
         order1 = new Order(0, "sV!v", 1, "012367");
     }
 
@@ -30,7 +30,7 @@ public class OrderDisplayScript : MonoBehaviour
         
     }
 
-    void InitilaizeDictionary()
+    void InitializeDictionary()
     {
         // When the counts differ, the dictionary is never built. Duplicate keys make Add throw.
         if(keys.Count != spriteValues.Count)

@@ -93,7 +93,7 @@ public class TableScript : Interactable
 
         ToggleCustomerSprite(false);
 
-        uiController.ToggleTimerVisable(tableId, false);
+        uiController.ToggleTimerVisible(tableId, false);
         Debug.Log("SETACTION");
 
         uiController.SetAction(tableId, "");
@@ -214,7 +214,7 @@ public class TableScript : Interactable
 
 
 
-                int review = GiveMeal(mealToGive.GetComponent<MealScript>());
+                int status = GiveMeal(mealToGive.GetComponent<MealScript>());
 
                 int mealCount = mealHolder.GetComponent<MealHolderScript>().Size();
                 // After the pop, Size is the index of the last child, so the meal removed is the
@@ -222,7 +222,7 @@ public class TableScript : Interactable
                 Destroy(mealHolder.transform.GetChild(mealCount).gameObject);
 
 
-                return review;
+                return status;
             }
             else
             {
@@ -349,7 +349,7 @@ public class TableScript : Interactable
 
         activeTimer = tempTimer;
 
-        uiController.ToggleTimerVisable(tableId, true);
+        uiController.ToggleTimerVisible(tableId, true);
         uiController.RestartTime(tableId, timeForAction);
 
     }
